@@ -48,10 +48,10 @@ public class GameplayTests : EngineTest {
 		Assert.Same (Car ().transform, game.maincamera.GetComponent<SmoothFollow> ().target);
 		Assert.False (Car ().GetComponent<playerdamage> ().enabled);
 		Wait (7.4f);
-		Assert.True (Printed ("play threeclip") && Printed ("play twoclip") && Printed ("play oneclip") && Printed ("play goclip") && Printed ("play gameplayclip"));
+		Assert.True (Printed ("play threeclip") && Printed ("play twoclip") && Printed ("play oneclip") && Printed ("play goclip"));
 		Assert.False (Car ().GetComponent<RCC_CarControllerV3> ().enabled || game._vehicles [9].GetComponent<RCC_CarControllerV3> ().canControl);
 		Wait (0.2f);
-		Assert.True (Car ().GetComponent<RCC_CarControllerV3> ().enabled && game._vehicles [9].GetComponent<RCC_CarControllerV3> ().canControl);
+		Assert.True (Car ().GetComponent<RCC_CarControllerV3> ().enabled && game._vehicles [9].GetComponent<RCC_CarControllerV3> ().canControl && Printed ("play gameplayclip"));
 	}
 
 	[Fact]
@@ -145,6 +145,7 @@ public class GameplayTests : EngineTest {
 
 	[Fact]
 	public void PauseMutesAndShowsThePauseDialogAfterASecond () {
+		PlayerPrefs.SetInt ("sound", 1);
 		Level ("ChekMode", 1, "LeveNo", 1);
 		game.OnPause ();
 		Assert.True (game.pauseloading.activeSelf && Printed ("stop gameplayclip"));
