@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Object = UnityEngine.Object;
 /// <summary>
 /// Plays the host's part: stores the PlayerPrefs given, loads the scene, then reads commands from
 /// standard input (wait SECONDS, press N, release N, or a public method of the scene's script with

@@ -42,9 +42,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
 		}
-		public Component GetComponent (string type) {
-			return gameObject.GetComponent (type);
-		}
 	}
 
 	public class Behaviour : Component {
@@ -320,7 +317,7 @@ namespace UnityEngine {
 		}
 		internal static void Call (MonoBehaviour script, string method) {
 			MethodInfo m = script.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null && !script.destroyed) {
+			if (m != null) {
 				m.Invoke (script, BindingFlags.DoNotWrapExceptions, null, null, null);
 			}
 		}
