@@ -24,14 +24,8 @@ public static class Scenes {
 		}
 		gameplay._standingcars = Many ("_standingcars", 8, false);
 		gameplay._hoodcam = Many ("_hoodcam", 8, false);
-		gameplay._vehicles = Many ("_vehicles", 30, false);
-		gameplay._vehicles2 = Many ("_vehicles2", 30, false);
-		foreach (GameObject car in gameplay._vehicles) {
-			car.AddComponent<RCC_CarControllerV3> ();
-		}
-		foreach (GameObject car in gameplay._vehicles2) {
-			car.AddComponent<RCC_CarControllerV3> ();
-		}
+		gameplay._vehicles = Cars ("_vehicles");
+		gameplay._vehicles2 = Cars ("_vehicles2");
 		gameplay._policecars = Many ("_policecars", 3, true);
 		gameplay.maincamera = Make ("maincamera", true, null);
 		gameplay.maincamera.AddComponent<Camera> ();
@@ -80,6 +74,15 @@ public static class Scenes {
 			Make ("spawn", true, level).transform.position = new Vector3 (i * 10 + 10, 0, z);
 		}
 		return root;
+	}
+
+	// Thirty hidden AI cars, each with its controller.
+	static GameObject[] Cars (string name) {
+		GameObject[] cars = Many (name, 30, false);
+		foreach (GameObject car in cars) {
+			car.AddComponent<RCC_CarControllerV3> ();
+		}
+		return cars;
 	}
 
 	static GameObject[] Many (string name, int count, bool active) {
