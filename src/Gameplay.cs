@@ -27,7 +27,7 @@ public class Gameplay : MonoBehaviour {
 
 
 	private SmoothFollow smoothfollow;
-	private AudioSource[] tempgameobject;
+	private AudioSource[] audioSources;
 	int	controlsvalue;
 	public GameObject[] _vehicles;
 	public GameObject _waypoints;
@@ -263,10 +263,10 @@ public class Gameplay : MonoBehaviour {
 		SoundManager.Instance.StartSecondGamePlaySound ();
 		// FindObjectsOfType returns only active objects, so an AudioSource on an inactive object
 		// is left unchanged and keeps its previous enabled state.
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = true;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = true;
 
 			}
 		}
@@ -277,10 +277,10 @@ public class Gameplay : MonoBehaviour {
 	/// </summary>
 	public void AllSoundOFF(){
 		SoundManager.Instance.StopGamePlaySound ();
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 
 			}
 		}
@@ -509,10 +509,10 @@ public class Gameplay : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("LeveNo")!=3 && PlayerPrefs.GetInt ("LeveNo")!=5 && PlayerPrefs.GetInt ("LeveNo")!=7) {
 			int game= PlayerPrefs.GetInt ("LeveNo");
 		}
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 
 			}
 		}
@@ -541,10 +541,10 @@ public class Gameplay : MonoBehaviour {
 				PlayerPrefs.SetInt ("UnlockLevels1", unlock1 + 1);
 			}
 		}
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 		SoundManager.Instance.StopGamePlaySound ();
@@ -562,10 +562,10 @@ public class Gameplay : MonoBehaviour {
 				PlayerPrefs.SetInt ("UnlockLevels2", unlock2 + 1);
 			}
 		}
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 		Time.timeScale = 1;
@@ -638,10 +638,10 @@ public class Gameplay : MonoBehaviour {
 		fadepannel.SetActive (false);
 		_policaction.SetActive (false);
 		maincamera.SetActive (true);
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 		SoundManager.Instance.StopGamePlaySound ();
@@ -657,10 +657,10 @@ public class Gameplay : MonoBehaviour {
 		Invoke ("faildawait1", 1);
 		rankingdlg.SetActive (true);
 
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 		SoundManager.Instance.StopGamePlaySound ();
@@ -676,10 +676,10 @@ public class Gameplay : MonoBehaviour {
 			canvass.SetActive (false);
 			failloading.SetActive (true);
 			Invoke ("faildawait1", 2);
-			tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-			if (tempgameobject != null) {
-				for (int i = 0; i < tempgameobject.Length; i++) {
-					tempgameobject [i].enabled = false;
+			audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+			if (audioSources != null) {
+				for (int i = 0; i < audioSources.Length; i++) {
+					audioSources [i].enabled = false;
 				}
 			}
 			SoundManager.Instance.StopGamePlaySound ();
@@ -703,10 +703,10 @@ public class Gameplay : MonoBehaviour {
 		yield return new WaitForSeconds(1.5f);
 		failloading.SetActive (true);
 		Invoke ("fawait1", 2);
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 
@@ -717,10 +717,10 @@ public class Gameplay : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		failloading.SetActive (true);
 		Invoke ("fawait1", 2);
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 
@@ -743,10 +743,10 @@ public class Gameplay : MonoBehaviour {
 			failloading.SetActive (true);
 			Invoke ("fadawait", 2);
 			rankingdlg.SetActive (true);
-			tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-			if (tempgameobject != null) {
-				for (int i = 0; i < tempgameobject.Length; i++) {
-					tempgameobject [i].enabled = false;
+			audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+			if (audioSources != null) {
+				for (int i = 0; i < audioSources.Length; i++) {
+					audioSources [i].enabled = false;
 				}
 			}
 			SoundManager.Instance.StopGamePlaySound ();
@@ -760,10 +760,10 @@ public class Gameplay : MonoBehaviour {
 		yield return new WaitForSeconds(1.5f);
 		failloading.SetActive (true);
 		Invoke ("fadawait", 2);
-		tempgameobject = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		if (tempgameobject != null) {
-			for (int i = 0; i < tempgameobject.Length; i++) {
-				tempgameobject [i].enabled = false;
+		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		if (audioSources != null) {
+			for (int i = 0; i < audioSources.Length; i++) {
+				audioSources [i].enabled = false;
 			}
 		}
 	}
