@@ -28,7 +28,6 @@ public static class Scenes {
 		gameplay._vehicles2 = Cars ("_vehicles2");
 		gameplay._policecars = Many ("_policecars", 3, true);
 		gameplay.maincamera = Make ("maincamera", true, null);
-		gameplay.maincamera.AddComponent<Camera> ();
 		gameplay.maincamera.AddComponent<SmoothFollow> ();
 		gameplay.maincamera.AddComponent<AudioSource> ();
 		gameplay._time = Make ("_time", true, null).AddComponent<TimeCounter> ();

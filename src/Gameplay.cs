@@ -50,10 +50,8 @@ public class Gameplay : MonoBehaviour {
 
 	void Awake () {
 		Time.timeScale = 1;
-		int vehiclenumber2 = PlayerPrefs.GetInt ("VehicleNumber");
-		int i = PlayerPrefs.GetInt ("LeveNo");
-		int j = PlayerPrefs.GetInt ("LeveNo1");
-		int k = PlayerPrefs.GetInt ("LeveNo2");
+		int levelno = PlayerPrefs.GetInt ("LeveNo");
+		int levelno1 = PlayerPrefs.GetInt ("LeveNo1");
 		// The waypoint object is switched off for levels 6 to 9, checking both the check-mode and
 		// police-mode level numbers whatever mode is active. Both keys persist across modes, so a
 		// leftover value from the other mode also switches it off.
@@ -67,9 +65,9 @@ public class Gameplay : MonoBehaviour {
 			// Level numbers are stored 1-based and the level objects are children of the mode's
 			// root in level order, so level 1 is child 0. A stored value of 0, which PlayerPrefs
 			// returns when the key is missing, makes GetChild(-1) throw.
-			levels.transform.GetChild (i - 1).gameObject.SetActive (true);
+			levels.transform.GetChild (levelno - 1).gameObject.SetActive (true);
 		} else if (PlayerPrefs.GetInt ("PoliceMode") == 2) {
-			levels2.transform.GetChild (j - 1).gameObject.SetActive (true);
+			levels2.transform.GetChild (levelno1 - 1).gameObject.SetActive (true);
 
 		}
 	}
@@ -80,12 +78,11 @@ public class Gameplay : MonoBehaviour {
 		SoundManager.Instance.StoppoliceSound ();
 		int vehiclenumber = PlayerPrefs.GetInt ("VehicleNumber");
 
-		int leveno = PlayerPrefs.GetInt ("LeveNo");
+		int levelno = PlayerPrefs.GetInt ("LeveNo");
 		int levelno1 = PlayerPrefs.GetInt ("LeveNo1");
 		int levelno2 = PlayerPrefs.GetInt ("LeveNo2");
 
 		_standingcars [vehiclenumber].SetActive (true);
-		PlayerPrefs.GetInt ("coins");
 		vehicles [vehiclenumber].SetActive (true);
 		// Only one mode branch runs. ChekMode == 1 wins over PoliceMode == 2, which wins over
 		// FreeMode == 3. If none matches, the chosen vehicle is activated but never placed and
@@ -93,8 +90,8 @@ public class Gameplay : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("ChekMode") == 1) {
 			// Child 0 of each level object is the spawn point. Its position and rotation are
 			// copied onto the chosen vehicle.
-			vehicles [vehiclenumber].transform.position = levels.transform.GetChild (leveno - 1).transform.GetChild (0).position;
-			vehicles [vehiclenumber].transform.rotation = levels.transform.GetChild (leveno - 1).transform.GetChild (0).rotation;
+			vehicles [vehiclenumber].transform.position = levels.transform.GetChild (levelno - 1).transform.GetChild (0).position;
+			vehicles [vehiclenumber].transform.rotation = levels.transform.GetChild (levelno - 1).transform.GetChild (0).rotation;
 			// Disables the component named "playerdamage" through reflection on its "enabled"
 			// property. The lookup is by string, so renaming that component or removing it from
 			// the vehicle makes this line throw a NullReferenceException.
@@ -137,7 +134,6 @@ public class Gameplay : MonoBehaviour {
 			numbering.SetActive (false);
 			stunts.SetActive (true);
 		} 
-		maincamera.GetComponent<Camera> ();
 		// Must be reset before steercotntorls so that the first call always lands in the wheel-off
 		// branch.
 		controlsvalue = 0;
@@ -148,7 +144,6 @@ public class Gameplay : MonoBehaviour {
 		camcheck = 1;
 		// The "setcoin" preference is cleared to 0 at the start of every level.
 		PlayerPrefs.SetInt ("setcoin", 0);
-		PlayerPrefs.GetInt ("points");
 		// A sound preference of 0 means off and leaves the camera's AudioSource disabled. Any
 		// other value turns it on.
 		if (PlayerPrefs.GetInt ("sound") == 0) {
@@ -287,7 +282,6 @@ public class Gameplay : MonoBehaviour {
 	}
 	public void OnResume(){
 		SDKManager.GetInstance().ShowAdvertising(ShowAdvertisingCode._CHAPING,"3","游戏界面点击恢复");
-		int gamecode=PlayerPrefs.GetInt ("ADSUNLOCK");
 		dummyloading.SetActive (true);
 		PauseDialog.SetActive (false);
 		if (PlayerPrefs.GetInt ("sound") != 0) {
@@ -339,14 +333,12 @@ public class Gameplay : MonoBehaviour {
 	{
 		Time.timeScale = 1;
 		SceneManager.LoadScene ("Gameplay1");
-		PlayerPrefs.GetInt ("ADSUNLOCK");
 	}
 	IEnumerator waitrestart1()
 	{
 		Time.timeScale = 1;
 		yield return new WaitForSeconds(1);
 		SceneManager.LoadScene ("Gameplay1");
-		PlayerPrefs.GetInt ("ADSUNLOCK");
 	}
 	public void OnRestart1(){
 		Time.timeScale = 1;
@@ -355,7 +347,6 @@ public class Gameplay : MonoBehaviour {
 		LoadingImage.SetActive (true);
 
 		SceneManager.LoadScene ("Gameplay1");
-		PlayerPrefs.GetInt ("ADSUNLOCK");
 	}
 	/// <summary>
 	/// Sets the police source volume to 0 before stopping it, so nothing is heard during the 2 + 2
@@ -470,7 +461,6 @@ public class Gameplay : MonoBehaviour {
 		// In check mode, "Finish1" leads to the completion flow with unlocking. "Player" leads to
 		// the police-mode completion flow through playerfinishwait.
 		if (Mytag == "Finish1") {
-			int vehiclenumber = PlayerPrefs.GetInt ("VehicleNumber");
 			canvass.SetActive (false);
 			StartCoroutine (finish1wait());
 	
@@ -505,9 +495,6 @@ public class Gameplay : MonoBehaviour {
 			if (unlock < 10) {
 				PlayerPrefs.SetInt ("UnlockLevels", unlock + 1);
 			}
-		}
-		if (PlayerPrefs.GetInt ("LeveNo")!=3 && PlayerPrefs.GetInt ("LeveNo")!=5 && PlayerPrefs.GetInt ("LeveNo")!=7) {
-			int game= PlayerPrefs.GetInt ("LeveNo");
 		}
 		audioSources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
 		if (audioSources != null) {
@@ -583,10 +570,6 @@ public class Gameplay : MonoBehaviour {
 	IEnumerator Completdawait1()
 	{
 		yield return new WaitForSeconds(2);
-		if (PlayerPrefs.GetInt ("LeveNo1")!=3 && PlayerPrefs.GetInt ("LeveNo1")!=5 && PlayerPrefs.GetInt ("LeveNo1")!=7) {
-			int gameno= PlayerPrefs.GetInt ("LeveNo1");
-
-		} 
 		yield return new WaitForSeconds(1);
 		levelcomplete2.SetActive (true);
 	}
@@ -596,9 +579,6 @@ public class Gameplay : MonoBehaviour {
 	IEnumerator Completdawait2()
 	{
 		yield return new WaitForSeconds(2);
-		if (PlayerPrefs.GetInt ("LeveNo2")!=3 && PlayerPrefs.GetInt ("LeveNo2")!=5 && PlayerPrefs.GetInt ("LeveNo2")!=7) {
-			int gameno= PlayerPrefs.GetInt ("LeveNo2");
-		}
 		yield return new WaitForSeconds(1);
 		levelcomplete3.SetActive (true);
 	}

@@ -14,7 +14,6 @@ public class LevelSelection : MonoBehaviour
 		lastno=0;
         // PlayerPrefs returns 0 when the key is unset, so a fresh install reads 0 here.
         int total = PlayerPrefs.GetInt("UnlockLevels");
-		int levelno = PlayerPrefs.GetInt("UnlockLevels");
 		
 		// Stores level 1 as unlocked. The loop below still uses the 0 already read, so it unlocks
 		// nothing this run.
@@ -44,7 +43,6 @@ public class LevelSelection : MonoBehaviour
         {
 			SDKManager.GetInstance ().ShowAdvertising (ShowAdvertisingCode._CHAPING, "3", "选择关卡按钮点击事件");
 
-			//Logic
 			if (lastno != 0) {
 				lastno--;
 			}

@@ -200,9 +200,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Camera : Behaviour {
-	}
-
 	public class AudioClip : Object {
 		public float length;
 	}
