@@ -474,7 +474,7 @@ public class Gameplay : MonoBehaviour {
 		if (Mytag == "Player") {
 
 			canvass.SetActive (false);
-			StartCoroutine (playerfinishwait11 ());
+			StartCoroutine (playerfinishwait2 ());
 		}
 	}
 	/// <summary>
@@ -536,7 +536,7 @@ public class Gameplay : MonoBehaviour {
 		}
 		SoundManager.Instance.StopGamePlaySound ();
 	}
-	IEnumerator playerfinishwait11()
+	IEnumerator playerfinishwait2()
 	{
 		yield return new WaitForSeconds(1.5f);
 		completeloading.SetActive (true);
