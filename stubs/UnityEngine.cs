@@ -373,6 +373,7 @@ namespace UnityEngine.UI {
 	}
 }
 
+// Nothing calls AudioMixer; the namespace needs one type for RCC_CreateAudioSource's using to compile.
 namespace UnityEngine.Audio {
 	public class AudioMixer : Object {
 	}
